@@ -17,5 +17,6 @@ public enum eInteractionType{
     eIN_APP_PURCHASE,           //Make IAP call
     eIN_APP_RESTORE,            //Make IAP call for restore
     eAPP_QUIT,                    //Handles the top left back button for various device
-    eGOOGLE_ANALYTICS          //Send the screen analytics to google
+    eGOOGLE_ANALYTICS,         //Send the screen analytics to google
+    eSHOW_TOAST                //Show a toast message on the device
 }

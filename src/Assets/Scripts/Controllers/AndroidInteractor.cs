@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public enum eInteractionType { eSHOW_TOAST=0, eRATE_MESSAGE_TO_USER, eRATE_NOW, 
-	eSHOW_FULL_SCREEN_AD, eSHOW_BANNER_BOTTOM_AD, eREMOVE_ADS, eRESTORE_ADS, eMORE_GAME_BUTTON, ePROVIDER_MAIL,
-	eSHOW_LEADERBOARD, eSHOW_ACHIEVEMENT, eSUBMIT_SCORE, eUNLOCK_ACHIEVEMENT,eSHOW_TOAST_GOOD }
-
 public class AndroidInteractor {
 
 	public static AndroidJavaClass interactor = new AndroidJavaClass("com.bratelingames.unityandroid.Interactor");

@@ -21,7 +21,7 @@ public class UnityInteractor : MonoBehaviour {
 	public static void Send(eInteractionType reqType, string strId=null, string strValue=null, CallBackDel callBackFunc=null)
 	{
 		mUnityInteractor.callBack = callBackFunc;
-		if (reqType == eInteractionType.eSHOW_FULL_SCREEN_AD || reqType == eInteractionType.eSHOW_BANNER_BOTTOM_AD || reqType==eInteractionType.eSHOW_TOAST ) {
+		if (reqType == eInteractionType.eSHOW_FULL_SCREEN_AD || reqType == eInteractionType.eSHOW_BANNER_BOTTOM_AD || reqType == eInteractionType.eSHOW_BANNER_TOP_AD || reqType==eInteractionType.eSHOW_TOAST ) {
 			if(PlayerPrefs.GetInt("RemoveAds")==1)
 			{
 				return;
