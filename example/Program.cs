@@ -85,7 +85,7 @@ public static class Program
 		foreach (Transform child in screen.transform)
 		{
 			Text label = child.GetComponent<Text>();
-			if (label != null && label.text != "") text.Append(child.name + ": " + label.text + "\n");
+			if (label != null && label.text != "") text.Append(child.name + ": " + label.text.Replace("\n", " ") + "\n");
 			else if (label == null && child.gameObject.activeSelf) buttons.Append(" " + child.name);
 		}
 		text.Append(buttons + "\n");
