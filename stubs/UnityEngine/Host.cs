@@ -44,7 +44,7 @@ namespace UnityEngine
 			LoadScene(scene);
 		}
 
-		public static void LoadScene(string name)
+		static void LoadScene(string name)
 		{
 			foreach (GameObject go in sObjects.ToArray())
 				if (go.transform.parent is null && !go.mbKept) DestroyNow(go);
