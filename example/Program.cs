@@ -73,7 +73,10 @@ public static class Program
 		GameObject ui = GameObject.Find("UIHandler");
 		if (ui != null)
 			foreach (GameObject screen in ui.GetComponent<UIHandler>()._lsUIList)
-				if (GameObject.Find(screen.name + "(Clone)") != null) return GameObject.Find(screen.name + "(Clone)");
+			{
+				GameObject shown = GameObject.Find(screen.name + "(Clone)");
+				if (shown != null) return shown;
+			}
 		return null;
 	}
 
@@ -92,8 +95,11 @@ public static class Program
 		if (dice != null)
 		{
 			text.Append("dice (* set aside):");
-			foreach (GameObject die in dice.GetComponent<DiceManager>().mgoDiceArray)
-				text.Append(" " + (die.GetComponent<Dice>().GetDiceNo() < 1 ? "-" : "" + die.GetComponent<Dice>().GetDiceNo()) + (die.GetComponent<Dice>().InTile ? "*" : ""));
+			foreach (GameObject go in dice.GetComponent<DiceManager>().mgoDiceArray)
+			{
+				Dice die = go.GetComponent<Dice>();
+				text.Append(" " + (die.GetDiceNo() < 1 ? "-" : "" + die.GetDiceNo()) + (die.InTile ? "*" : ""));
+			}
 			text.Append("\n");
 		}
 		return text.ToString();
