@@ -31,13 +31,14 @@ public static class Program
 		int iDie;
 		if (words[0] == "tap" && dice != null && words.Length > 1 && int.TryParse(words[1], out iDie) && iDie >= 1 && iDie <= 6)
 			return Play(() => Host.Click(dice.GetComponent<DiceManager>().mgoDiceArray[iDie - 1].transform.position));
-		foreach (Transform button in screen.transform)
-			if (button.name == words[0] && button.gameObject.activeSelf)
-				return Play(() =>
-				{
-					SoundHandler.Instance.PlayClickSound();
-					screen.SendMessage("OnBtnClicked", button.gameObject);
-				});
+		if (screen != null)
+			foreach (Transform button in screen.transform)
+				if (button.name == words[0] && button.gameObject.activeSelf)
+					return Play(() =>
+					{
+						SoundHandler.Instance.PlayClickSound();
+						screen.SendMessage("OnBtnClicked", button.gameObject);
+					});
 		return "no such command here: " + line + "\n";
 	}
 

@@ -51,6 +51,8 @@ public class GameTests
 		Assert.Equal(0.9f, bar.localScale.x);
 		Assert.Equal(0.9f, texture.mainTextureScale.x);
 		Assert.Null(GameObject.Find("LoadingScreen"));
+		Host.Boot(Scenes.kFirst);
+		Assert.Equal("no such command here: NormalModeBtn\n", Program.Run("NormalModeBtn"));
 	}
 
 	[Fact]
@@ -130,6 +132,8 @@ public class GameTests
 		Assert.Contains("dice (* set aside): 1* 3 6 3 4 4", Do("tap 1"));
 		Assert.Contains("TotalScore: 0\n", Do("tap 1"));
 		Assert.Equal(settled, DiceManager.GetComponent<DiceManager>().mgoDiceArray[0].transform.position);
+		Assert.Contains("popup: ChooseDice", Do("roll"));
+		Assert.Contains("popup: CannotCollect", Do("CollectBtn"));
 	}
 
 	[Fact]

@@ -303,6 +303,10 @@ public class DiceManager : MonoBehaviour
 				}
 			}
 		}
+		else if (gameObject.GetComponent<RollManager> ().eRollStatus == RollStatus.eROLL_ELIGIBLE)
+		{
+			gameObject.GetComponent<RollManager> ().eRollStatus = RollStatus.eROLL_COMPLELTE;
+		}
 
 		if (miNoofDiceToRoll == 0 && gameObject.GetComponent<RollManager> ().eRollStatus == RollStatus.eROLL_ELIGIBLE) 
 		{
