@@ -21,15 +21,15 @@ public class MainMenu : MonoBehaviour {
 
     public void OnBtnClicked(GameObject goButton)
     {
-        string sTag = goButton.name;
+        string strButtonName = goButton.name;
 
-        if (sTag == "NormalModeBtn")
+        if (strButtonName == "NormalModeBtn")
         {
             PlayerPrefs.SetInt("GameMode", 1);
             GameObject.Find("GameHandler").GetComponent<GameHandler>().LoadGameplay();
             UIHandler.ShowScreen("HUDScreen");
         }
-        else if (sTag == "BetModeBtn")
+        else if (strButtonName == "BetModeBtn")
         {
             PlayerPrefs.SetInt("GameMode", 2);
             if (PlayerPrefs.GetInt("ChipsCount") >= 1000)
@@ -42,34 +42,34 @@ public class MainMenu : MonoBehaviour {
                 UIHandler.ShowScreen("Shop");
             }
         }
-        else if (sTag == "ChipsBtn")
+        else if (strButtonName == "ChipsBtn")
         {
             PlayerPrefs.SetInt("PrevScreen", 1);
             UIHandler.ShowScreen("Shop");
         }
-        else if (sTag == "SoundOnBtn")
+        else if (strButtonName == "SoundOnBtn")
         {
             PlayerPrefs.SetInt("Sound", 1);
             SetSound();
         }
-        else if (sTag == "SoundOffBtn")
+        else if (strButtonName == "SoundOffBtn")
         {
             PlayerPrefs.SetInt("Sound", 0);
             SetSound();
         }
-        else if (sTag == "HelpBtn")
+        else if (strButtonName == "HelpBtn")
         {
             UIHandler.ShowScreen("Instruction");
         }
-        else if (sTag == "LeaderBoardBtn")
+        else if (strButtonName == "LeaderBoardBtn")
         {
             UnityInteractor.Send(eInteractionType.eSHOW_SCORE, null, null, null);
         }
-        else if (sTag == "MoreGamesBtn")
+        else if (strButtonName == "MoreGamesBtn")
         {
             UnityInteractor.Send(eInteractionType.eMORE_GAMES, null, null, null);
         }
-        else if (sTag == "FreeChipsBtn")
+        else if (strButtonName == "FreeChipsBtn")
         {
             UnityInteractor.Send(eInteractionType.eSHOW_VIDEO_AD, null, null, OnCallBackFromExternal);
         }

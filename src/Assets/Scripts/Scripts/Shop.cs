@@ -18,41 +18,41 @@ public class Shop : MonoBehaviour {
 
     public void OnBtnClicked(GameObject goButton)
     {
-        string sTag = goButton.name;
+        string strButtonName = goButton.name;
 
-        if (sTag == "Buy1")
+        if (strButtonName == "Buy1")
         {
             OnBuy(1);
         }
-        else if (sTag == "Buy2")
+        else if (strButtonName == "Buy2")
         {
             OnBuy(2);
         }
-        else if (sTag == "Buy3")
+        else if (strButtonName == "Buy3")
         {
             OnBuy(3);
         }
-        else if (sTag == "Buy4")
+        else if (strButtonName == "Buy4")
         {
             OnBuy(4);
         }
-        else if (sTag == "Buy5")
+        else if (strButtonName == "Buy5")
         {
             OnBuy(5);
         }
-        else if (sTag == "Buy6")
+        else if (strButtonName == "Buy6")
         {
             OnBuy(6);
         }
-        else if (sTag == "RemoveAdsBtn")
+        else if (strButtonName == "RemoveAdsBtn")
         {
             UnityInteractor.Send(eInteractionType.eIN_APP_PURCHASE, "1", null, OnCallBackFromExternal);
         }
-        else if (sTag == "Restore")
+        else if (strButtonName == "Restore")
         {
             UnityInteractor.Send(eInteractionType.eIN_APP_RESTORE, null, null, OnCallBackFromExternal);
         }
-        else if (sTag == "Back")
+        else if (strButtonName == "Back")
         {
             if(PlayerPrefs.GetInt("PrevScreen") == 1)
             {
