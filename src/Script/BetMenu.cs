@@ -49,7 +49,7 @@ public class BetMenu : MonoBehaviour {
 		else if(strButtonName == "BetLeftArrowBtn")
 		{
 			iBetChipsNo--;
-			SetBetChips();;
+			SetBetChips();
 		}
 		else if(strButtonName == "ScoreRightArrowBtn")
 		{
@@ -59,7 +59,7 @@ public class BetMenu : MonoBehaviour {
 		else if(strButtonName == "ScoreLeftArrowBtn")
 		{
 			iBetScoreNo--;
-			SetBetScore();;
+			SetBetScore();
 		}
 		else if(strButtonName == "ChipsBtn")
 		{
@@ -134,7 +134,7 @@ public class BetMenu : MonoBehaviour {
 	void SetBetScore()
 	{
 		int iBetScore = 5000;
-		float iMultiplier = 1.5f;
+		float fMultiplier = 1.5f;
 
 		if(iBetScoreNo > 6)
 		{
@@ -150,33 +150,33 @@ public class BetMenu : MonoBehaviour {
 		{
 		case 1:
 			iBetScore = 5000;
-			iMultiplier = 1.5f;
+			fMultiplier = 1.5f;
 			break;
 		case 2:
 			iBetScore = 6000;
-			iMultiplier = 2.0f;
+			fMultiplier = 2.0f;
 			break;
 		case 3:
 			iBetScore = 7000;
-			iMultiplier = 4.0f;
+			fMultiplier = 4.0f;
 			break;
 		case 4:
 			iBetScore = 8000;
-			iMultiplier = 6.0f;
+			fMultiplier = 6.0f;
 			break;
 		case 5:
 			iBetScore = 9000;
-			iMultiplier = 10.0f;
+			fMultiplier = 10.0f;
 			break;
 		case 6:
 			iBetScore = 10000;
-			iMultiplier = 20.0f;
+			fMultiplier = 20.0f;
 			break;
 		}
 		
-		_goBetScoreTxt.GetComponent<Text> ().text = "<b>"+ iBetScore+ "</b>\n\npts\n\n\n"+iMultiplier+"X";
+		_goBetScoreTxt.GetComponent<Text> ().text = "<b>"+ iBetScore+ "</b>\n\npts\n\n\n"+fMultiplier+"X";
 		PlayerPrefs.SetInt("BetScore",iBetScore);
-		PlayerPrefs.SetFloat("Multiplier", iMultiplier);
+		PlayerPrefs.SetFloat("Multiplier", fMultiplier);
 	}
 
 	void LateUpdate()
