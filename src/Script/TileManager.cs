@@ -54,17 +54,17 @@ public class TileManager : MonoBehaviour {
 		int iRollNo = mgoDiceManager.GetComponent<RollManager> ().GetRollNo () - 1;		
 		for(int i = 0; i < mgoArrTile.Length; ++i)
 		{
-			Tile TIle = mgoArrTile[i].GetComponent<Tile>();
-			if(TIle.TileIndex.x == iRollNo && TIle.TileValue == -1 )
+			Tile tile = mgoArrTile[i].GetComponent<Tile>();
+			if(tile.TileIndex.x == iRollNo && tile.TileValue == -1 )
 			{
 				goDice.GetComponent<Rigidbody>().isKinematic = true;
-				Vector3 vDicePos  = TIle.gameObject.transform.position;
+				Vector3 vDicePos  = tile.gameObject.transform.position;
 				vDicePos.z -= 2.0f;
 				goDice.transform.position = vDicePos;
-				TIle.TileValue = goDice.GetComponent<Dice>().GetDiceNo();
-				TIle.DiceInTile = goDice;
+				tile.TileValue = goDice.GetComponent<Dice>().GetDiceNo();
+				tile.DiceInTile = goDice;
 
-				switch(TIle.TileValue)
+				switch(tile.TileValue)
 				{
 				case 1:
 					goDice.transform.eulerAngles = new Vector3(0.0f,90.0f,180.0f);
@@ -86,7 +86,7 @@ public class TileManager : MonoBehaviour {
 					break;
 				}
 
-				goDice.GetComponent<Dice>().TileIndex = TIle.TileIndex;
+				goDice.GetComponent<Dice>().TileIndex = tile.TileIndex;
 				goDice.GetComponent<Dice>().TileArrNo = i;
 				SetDiceInTilesByCondition();
 				return;
@@ -99,14 +99,14 @@ public class TileManager : MonoBehaviour {
 	{
 		for(int i =0; i < mgoArrTile.Length; ++i)
 		{
-			Tile TIle = mgoArrTile[i].GetComponent<Tile>();
+			Tile tile = mgoArrTile[i].GetComponent<Tile>();
 
-			if(TIle.TileIndex.x == goDice.GetComponent<Dice>().TileIndex.x)
+			if(tile.TileIndex.x == goDice.GetComponent<Dice>().TileIndex.x)
 			{
-				if(TIle.TileIndex.y == goDice.GetComponent<Dice>().TileIndex.y)
+				if(tile.TileIndex.y == goDice.GetComponent<Dice>().TileIndex.y)
 				{
-					TIle.TileValue = -1;
-					TIle.DiceInTile = null;
+					tile.TileValue = -1;
+					tile.DiceInTile = null;
 					goDice.GetComponent<Dice>().TileIndex = new Vector2(-1.0f,-1.0f);
 					goDice.GetComponent<Dice>().TileArrNo = -1;
 					SetDiceInTilesByCondition();
@@ -123,13 +123,13 @@ public class TileManager : MonoBehaviour {
 		int iRollNo = mgoDiceManager.GetComponent<RollManager> ().GetRollNo () - 1;	
 		for (int i = 0; i < mgoArrTile.Length; ++i) 
 		{
-			Tile TIle = mgoArrTile[i].GetComponent<Tile>();
-			if(TIle.TileIndex.x == iRollNo)
+			Tile tile = mgoArrTile[i].GetComponent<Tile>();
+			if(tile.TileIndex.x == iRollNo)
 			{
-				lsTileCheckList.Add(TIle.gameObject);
-				if(TIle.TileValue != -1)
+				lsTileCheckList.Add(tile.gameObject);
+				if(tile.TileValue != -1)
 				{
-					lsDiceInTileCheckList.Add(TIle.DiceInTile);
+					lsDiceInTileCheckList.Add(tile.DiceInTile);
 				}
 			}
 		}
@@ -145,23 +145,23 @@ public class TileManager : MonoBehaviour {
 
 		for(int i = 1; i <= lsDiceInTileCheckList.Count; ++i)
 		{
-			bool bTrue = false;
+			bool bPlaced = false;
 			GameObject goDice =  lsDiceInTileCheckList[i-1];
-			for(int j = i; j <= lsTileCheckList.Count && !bTrue; ++j)
+			for(int j = i; j <= lsTileCheckList.Count && !bPlaced; ++j)
 			{
 				GameObject goTile = lsTileCheckList[j-1];
-				Tile TIle = goTile.GetComponent<Tile>();
+				Tile tile = goTile.GetComponent<Tile>();
 
-				if(TIle.TileValue == -1)
+				if(tile.TileValue == -1)
 				{					
-					Vector3 vDicePos  = TIle.gameObject.transform.position;
+					Vector3 vDicePos  = tile.gameObject.transform.position;
 					vDicePos.z -= 2.0f;
 					goDice.transform.position = vDicePos;
-					goDice.GetComponent<Dice>().TileArrNo = TIle.TileArrNo;
-					goDice.GetComponent<Dice>().TileIndex = TIle.mvTileIndex;
-					TIle.DiceInTile = goDice;
-					TIle.TileValue = goDice.GetComponent<Dice>().GetDiceNo();
-					bTrue = true;
+					goDice.GetComponent<Dice>().TileArrNo = tile.TileArrNo;
+					goDice.GetComponent<Dice>().TileIndex = tile.mvTileIndex;
+					tile.DiceInTile = goDice;
+					tile.TileValue = goDice.GetComponent<Dice>().GetDiceNo();
+					bPlaced = true;
 				}
 			}
 		}
@@ -170,7 +170,7 @@ public class TileManager : MonoBehaviour {
 	public List<stPairValue> CheckFarkleCondition(List<GameObject> lsDiceList)
 	{
 		List<stPairValue> stPairList = new List<stPairValue> ();
-		int PairValue = -1;
+		int iPairType = -1;
 
 		if (lsDiceList.Count == 6) 
 		{
@@ -181,14 +181,14 @@ public class TileManager : MonoBehaviour {
 
 				if(iDiceVal != (j+1))
 				{
-					PairValue = -1;
+					iPairType = -1;
 					break;
 				}
 
-				PairValue = 8;
+				iPairType = 8;
 			}
 
-			if(PairValue == 8)
+			if(iPairType == 8)
 			{
 				stPairValue stPair;
 				stPair.iPairType = 8;
@@ -216,16 +216,16 @@ public class TileManager : MonoBehaviour {
 					{
 						if(iDiceNo != iDiceVal)
 						{
-							PairValue = -1;
+							iPairType = -1;
 							break;
 						}
 
-						PairValue = 7;
+						iPairType = 7;
 					}
 				}
 			}
 
-			if(PairValue == 7)
+			if(iPairType == 7)
 			{
 				stPairValue stPair;
 				stPair.iPairType = 7;
@@ -256,9 +256,9 @@ public class TileManager : MonoBehaviour {
 
 			if(iNoofKinds == 6)
 			{
-				PairValue = 6;
+				iPairType = 6;
 				stPairValue stPair;
-				stPair.iPairType = PairValue;
+				stPair.iPairType = iPairType;
 				stPair.iPairValue = iDiceVal;
 				stPair.iProcessedDiceNo = i;
 				stPairList.Add(stPair);
@@ -267,9 +267,9 @@ public class TileManager : MonoBehaviour {
 			else if(iNoofKinds == 5)
 			{
 				Debug.Log("iNoofKinds 5");
-				PairValue = 5;
+				iPairType = 5;
 				stPairValue stPair;
-				stPair.iPairType = PairValue;
+				stPair.iPairType = iPairType;
 				stPair.iPairValue = iDiceVal;
 				stPair.iProcessedDiceNo = i;
 				DiceProperties.InPair = true;
@@ -301,9 +301,9 @@ public class TileManager : MonoBehaviour {
 			else if(iNoofKinds == 4)
 			{
 				Debug.Log("iNoofKinds 4");
-				PairValue = 4;
+				iPairType = 4;
 				stPairValue stPair;
-				stPair.iPairType = PairValue;
+				stPair.iPairType = iPairType;
 				stPair.iPairValue = iDiceVal;
 				stPair.iProcessedDiceNo = i;
 				DiceProperties.InPair = true;
@@ -334,10 +334,10 @@ public class TileManager : MonoBehaviour {
 			}
 			else if(iNoofKinds == 3) 
 			{
-				PairValue = 3;
+				iPairType = 3;
 				Debug.Log("iNoofKinds 3");
 				stPairValue stPair;
-				stPair.iPairType = PairValue;
+				stPair.iPairType = iPairType;
 				stPair.iPairValue = iDiceVal;
 				stPair.iProcessedDiceNo = i;
 				DiceProperties.InPair = true;
@@ -379,9 +379,9 @@ public class TileManager : MonoBehaviour {
 			if(iDiceVal == 1)
 			{
 				Debug.Log("One 1");
-				PairValue = 1;
+				iPairType = 1;
 				stPairValue stPair;
-				stPair.iPairType = PairValue;
+				stPair.iPairType = iPairType;
 				stPair.iPairValue = iDiceVal;
 				stPair.iProcessedDiceNo = loop;
 				DiceProperties.InPair = true;
@@ -390,9 +390,9 @@ public class TileManager : MonoBehaviour {
 			else if(iDiceVal == 5)
 			{
 				Debug.Log("One 5");
-				PairValue = 2;
+				iPairType = 2;
 				stPairValue stPair;
-				stPair.iPairType = PairValue;
+				stPair.iPairType = iPairType;
 				stPair.iPairValue = iDiceVal;
 				stPair.iProcessedDiceNo = loop;
 				DiceProperties.InPair = true;
