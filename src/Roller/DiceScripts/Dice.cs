@@ -106,54 +106,48 @@ public class Dice : MonoBehaviour
 		vEuler.z = Mathf.Abs (vEuler.z);
 		transform.eulerAngles = vEuler;
 
-		Vector3 forward = transform.TransformDirection (Vector3.forward);
-		bool bTrue = SetRayCast (forward);
-		if (bTrue) 
+		Vector3 vDirection = transform.TransformDirection (Vector3.forward);
+		if (SetRayCast (vDirection))
 		{
 			miDiceNo = 2;
 			transform.parent.gameObject.GetComponent<DiceManager>().DiceRollComplete();
 			return;
 		}
 
-		forward = transform.TransformDirection (-Vector3.forward);
-		bTrue = SetRayCast (forward);
-		if (bTrue) 
+		vDirection = transform.TransformDirection (-Vector3.forward);
+		if (SetRayCast (vDirection))
 		{
 			miDiceNo = 4;
 			transform.parent.gameObject.GetComponent<DiceManager>().DiceRollComplete();
 			return;
 		}
 
-		forward = transform.TransformDirection (Vector3.right);
-		bTrue = SetRayCast (forward);
-		if (bTrue) 
+		vDirection = transform.TransformDirection (Vector3.right);
+		if (SetRayCast (vDirection))
 		{
 			miDiceNo = 3;
 			transform.parent.gameObject.GetComponent<DiceManager>().DiceRollComplete();
 			return;
 		}
 
-		forward = transform.TransformDirection (-Vector3.right);
-		bTrue = SetRayCast (forward);
-		if (bTrue) 
+		vDirection = transform.TransformDirection (-Vector3.right);
+		if (SetRayCast (vDirection))
 		{
 			miDiceNo = 1;
 			transform.parent.gameObject.GetComponent<DiceManager>().DiceRollComplete();
 			return;
 		}
 		
-		forward = transform.TransformDirection (-Vector3.up);
-		bTrue = SetRayCast (forward);
-		if (bTrue) 
+		vDirection = transform.TransformDirection (-Vector3.up);
+		if (SetRayCast (vDirection))
 		{
 			miDiceNo = 5;
 			transform.parent.gameObject.GetComponent<DiceManager>().DiceRollComplete();
 			return;
 		}
 		
-		forward = transform.TransformDirection (Vector3.up);
-		bTrue = SetRayCast (forward);
-		if (bTrue) 
+		vDirection = transform.TransformDirection (Vector3.up);
+		if (SetRayCast (vDirection))
 		{
 			miDiceNo = 6; 
 			transform.parent.gameObject.GetComponent<DiceManager>().DiceRollComplete();
