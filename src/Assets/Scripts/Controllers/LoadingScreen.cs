@@ -6,7 +6,7 @@ public class LoadingScreen : MonoBehaviour {
 
 	float fAlpha;
 	AsyncOperation async;
-	int iValSet = 4;
+	int iFirstRateCount = 4;
 
 	void Start () {
 		Application.targetFrameRate=60;
@@ -20,7 +20,7 @@ public class LoadingScreen : MonoBehaviour {
 			PlayerPrefs.SetInt ("BetScore", 5000 );
 			PlayerPrefs.SetFloat ("Multiplier",1.5f );
 			PlayerPrefs.SetInt ("Sound",1 );
-			PlayerPrefs.SetInt ("RateCount", iValSet);
+			PlayerPrefs.SetInt ("RateCount", iFirstRateCount);
 
 		}
 		if(PlayerPrefs.GetInt("Sound")== 1)
