@@ -45,16 +45,16 @@ public class SoundHandler : MonoBehaviour {
 		gameObject.GetComponent<AudioSource>().Pause();
 	}
 
-	public void PLayBackGroundSound(int iVal)
+	public void PLayBackGroundSound(int iTuneNo)
 	{
 		if(PlayerPrefs.GetInt("Sound") ==1 )
 		{
-			if(iVal == 1)
+			if(iTuneNo == 1)
 			{
 				gameObject.GetComponent<AudioSource>().clip = _AudMenuBGsound;
 			}
 
-			if(iVal == 2)
+			if(iTuneNo == 2)
 			{
 				gameObject.GetComponent<AudioSource>().clip = _AudGameTune;
 			}
