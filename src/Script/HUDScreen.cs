@@ -14,7 +14,7 @@ public class HUDScreen : MonoBehaviour {
 		mgoDiceManager = GameObject.Find("DiceManager(Clone)");
 		SetTopScore ();
 
-		SoundHandler.Instance.PLayBackGroundSound (2);
+		SoundHandler.Instance.PlayBackGroundSound (2);
 
 		Invoke ("AccessAfterDelay", 0.1f);
 	}

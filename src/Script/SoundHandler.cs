@@ -45,7 +45,7 @@ public class SoundHandler : MonoBehaviour {
 		gameObject.GetComponent<AudioSource>().Pause();
 	}
 
-	public void PLayBackGroundSound(int iTuneNo)
+	public void PlayBackGroundSound(int iTuneNo)
 	{
 		if(PlayerPrefs.GetInt("Sound") ==1 )
 		{

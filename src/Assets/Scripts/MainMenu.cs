@@ -85,7 +85,7 @@ public class MainMenu : MonoBehaviour {
         }
         else
         {
-            SoundHandler.Instance.PLayBackGroundSound(1);
+            SoundHandler.Instance.PlayBackGroundSound(1);
             _goSoundOn.SetActive(false);
             _goSoundOff.SetActive(true);
         }
